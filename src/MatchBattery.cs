@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+public class MatchBattery : MonoBehaviour {
+	public int charges;
+
+}
