@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-public delegate void ActionDelegate();
-
 public class GameLoop : MonoBehaviour {
 
 	public enum LoopState
@@ -43,7 +41,7 @@ public class GameLoop : MonoBehaviour {
 	
 	public IEnumerator myGameLoop()
 	{
-		if(selectionMgr.inputState == SelectionManager.InputState.FREE) 
+		if(selectionMgr.inputState == SelectionManager.InputState.IDLE) 
 		{
 				indicateMatches();
 				yield return new WaitForSeconds(indicateDelay);
