@@ -4,6 +4,7 @@ public class GridView : MonoBehaviour {
 	public static GridView instance;
 	
 	public GameLoop gameLoop;
+	public Goose goose;
 	public SelectionManager selectionMgr;
 	public Timer timer;
 	public Notifications notifications;
@@ -37,6 +38,10 @@ public class GridView : MonoBehaviour {
 	void Update () {
 		if(state == GameState.RUNNING) {
 			tickTime += Time.deltaTime;
+			if(tickTime > gameLoop.gameSpeed) {
+				tickTime = 0;
+				goose.forward(1f);
+			}
 			if(gridState == GridState.IDLE && !pauseGameLoop) {
 				StartCoroutine(gameLoop.myGameLoop());
 				gridState = GridState.MATCHING;
