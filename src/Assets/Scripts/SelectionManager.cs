@@ -68,7 +68,7 @@ public class SelectionManager : MonoBehaviour {
             if (myGosling != null)
             {     
                 target.select();
-                target.color = myGosling.GetComponent<SpriteRenderer>().color;
+                target.color = myGosling.renderer.material.color;
                 target.gameObject.renderer.material.color = target.color;
                 selecting = false;
                 lastTarget = target;
