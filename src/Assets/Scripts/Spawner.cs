@@ -23,6 +23,8 @@ public class Spawner : MonoBehaviour {
 		if (tickTime > spawnTimer && gridView.state == GameState.RUNNING)
         {
 			tickTime = 0;
+			if (isPastThreshold())
+				gridView.state = GameState.LOST;
 			spawn();
 		}
 	}
