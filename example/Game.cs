@@ -161,11 +161,12 @@ public static class Game
 			}
 		}
 		GameObject top = at("ContainerHeight", 0, -2);
+		// the block spawner updates before the egg spawner below it, so that its ray misses that spawner's new egg
+		spawner(at("BlockSpawner", 3, 2).AddComponent<BlockSpawner>(), top, grid, factory, 4 * spawnTimers[level]);
 		for (int x = -3; x <= 3; x++)
 		{
 			spawner(at("EggSpawner", x, 1).AddComponent<EggSpawner>(), top, grid, factory, spawnTimers[level]);
 		}
-		spawner(at("BlockSpawner", 3, 2).AddComponent<BlockSpawner>(), top, grid, factory, 4 * spawnTimers[level]);
 		spawner(at("GoslingSpawner", -5, -3).AddComponent<GoslingSpawner>(), top, grid, factory, 10);
 
 		Goose goose = at("Goose", -4, -8).AddComponent<Goose>();
