@@ -54,7 +54,7 @@ public static class Program
 		}
 	}
 
-	// the level and screen, the GUI, the HUD, the board, the goslings, the sounds
+	// the level and screen, the GUI, the HUD, the board (each piece's colour letter and number), the goslings, the sounds
 	static string show()
 	{
 		StringBuilder s = new StringBuilder();
@@ -68,18 +68,18 @@ public static class Program
 		{
 			s.AppendLine(text.text.Replace("\n", " "));
 		}
-		Dictionary<(int, int), char> cells = new Dictionary<(int, int), char>();
+		Dictionary<(int, int), string> cells = new Dictionary<(int, int), string>();
 		foreach (Matchable m in all.Select(g => g.GetComponent<Matchable>()).Where(m => m != null && m.collider2D.enabled))
 		{
 			char letter = ColorManager.colorNames.TryGetValue(m.color, out string name) ? name[0] : '?';
-			cells[((int)Math.Round(m.transform.position.x) + 3, (int)Math.Round(m.transform.position.y) + 8)] = m is Bomb ? char.ToLower(letter) : letter;
+			cells[((int)Math.Round(m.transform.position.x) + 3, (int)Math.Round(m.transform.position.y) + 8)] = (m is Bomb ? char.ToLower(letter) : letter) + m.id.ToString();
 		}
 		for (int row = cells.Keys.Select(c => c.Item2).DefaultIfEmpty(-1).Max(); row >= 0; row--)
 		{
 			s.Append("  ");
 			for (int column = 0; column < 7; column++)
 			{
-				s.Append(cells.TryGetValue((column, row), out char c) ? c : '.');
+				s.Append((cells.TryGetValue((column, row), out string c) ? c : ".").PadRight(5));
 			}
 			s.AppendLine();
 		}

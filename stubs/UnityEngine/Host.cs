@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal static int level = -1;
 		internal static int? next;
 		internal static string pressed, typed;
+		static GameObject tapped;
 
 		public static TextWriter log = TextWriter.Null;
 		public static float frameTime = 0.05f;
@@ -87,6 +88,12 @@ namespace UnityEngine
 				b.started = true;
 				b.send("Start");
 			}
+			// input comes after Start, as in Unity
+			foreach (MonoBehaviour b in tapped == null ? new List<MonoBehaviour>() : tapped.components.OfType<MonoBehaviour>().ToList())
+			{
+				b.send("OnMouseDown");
+			}
+			tapped = null;
 			foreach (MonoBehaviour b in behaviours().Where(b => b.enabled && b.started))
 			{
 				b.send("Update");
@@ -171,14 +178,10 @@ namespace UnityEngine
 		// a mouse click on the object of that name; false when there is none
 		public static bool tap(string name)
 		{
-			GameObject g = GameObject.Find(name);
-			if (g == null)
+			tapped = GameObject.Find(name);
+			if (tapped == null)
 			{
 				return false;
-			}
-			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
-			{
-				b.send("OnMouseDown");
 			}
 			frame();
 			return true;
