@@ -161,8 +161,9 @@ public static class Game
 			}
 		}
 		GameObject top = at("ContainerHeight", 0, -2);
-		// the block spawner updates before the egg spawner below it, so that its ray misses that spawner's new egg
-		spawner(at("BlockSpawner", 3, 2).AddComponent<BlockSpawner>(), top, grid, factory, 4 * spawnTimers[level]);
+		// the block spawner updates before the egg spawner below it and drops between that one's drops,
+		// so that neither's ray meets the other's new piece while it falls past the threshold
+		spawner(at("BlockSpawner", 3, 2).AddComponent<BlockSpawner>(), top, grid, factory, 3.5f * spawnTimers[level]);
 		for (int x = -3; x <= 3; x++)
 		{
 			spawner(at("EggSpawner", x, 1).AddComponent<EggSpawner>(), top, grid, factory, spawnTimers[level]);
