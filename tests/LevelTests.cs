@@ -4,9 +4,7 @@ using Xunit;
 
 public class LevelTests
 {
-	const string fullTable = "[{\"name\":\"Ann\",\"points\":99999},{\"name\":\"Ann\",\"points\":99999},{\"name\":\"Ann\",\"points\":99999},"
-		+ "{\"name\":\"Ann\",\"points\":99999},{\"name\":\"Ann\",\"points\":99999},{\"name\":\"Ann\",\"points\":99999},"
-		+ "{\"name\":\"Ann\",\"points\":99999},{\"name\":\"Ann\",\"points\":99999},{\"name\":\"Ann\",\"points\":99999},{\"name\":\"Ann\",\"points\":99999}]";
+	static readonly string fullTable = "[" + string.Join(",", Enumerable.Repeat("{\"name\":\"Ann\",\"points\":99999}", 10)) + "]";
 
 	static Bomb bomb(int column, int row, Color color)
 	{
