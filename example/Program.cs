@@ -22,30 +22,31 @@ public static class Program
 			string[] words = line.Trim().Split(' ', 2);
 			string arg = words.Length > 1 ? words[1].Trim() : "";
 			float seconds;
-			if (words[0] == "press" && !Host.press(arg))
+			switch (words[0])
 			{
-				Console.WriteLine("no button begins with \"" + arg + "\"");
-			}
-			else if (words[0] == "type")
-			{
-				Host.type(arg);
-			}
-			else if (words[0] == "tap" && !Host.tap(arg))
-			{
-				Console.WriteLine("nothing is named \"" + arg + "\"");
-			}
-			else if (words[0] == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-			{
-				Host.wait(seconds);
-			}
-			else if (words[0] == "quit")
-			{
-				break;
-			}
-			else if (!new[] { "press", "tap" }.Contains(words[0]))
-			{
-				Console.WriteLine("unknown command: " + line + " (press <label>, type <text>, tap <name>, wait <seconds>, quit)");
-				continue;
+				case "press":
+					if (!Host.press(arg))
+					{
+						Console.WriteLine("no button begins with \"" + arg + "\"");
+					}
+					break;
+				case "type":
+					Host.type(arg);
+					break;
+				case "tap":
+					if (!Host.tap(arg))
+					{
+						Console.WriteLine("nothing is named \"" + arg + "\"");
+					}
+					break;
+				case "wait" when float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds):
+					Host.wait(seconds);
+					break;
+				case "quit":
+					return;
+				default:
+					Console.WriteLine("unknown command: " + line + " (press <label>, type <text>, tap <name>, wait <seconds>, quit)");
+					continue;
 			}
 			if (!Host.quit)
 			{

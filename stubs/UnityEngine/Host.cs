@@ -89,11 +89,14 @@ namespace UnityEngine
 				b.send("Start");
 			}
 			// input comes after Start, as in Unity
-			foreach (MonoBehaviour b in tapped == null ? new List<MonoBehaviour>() : tapped.components.OfType<MonoBehaviour>().ToList())
+			if (tapped != null)
 			{
-				b.send("OnMouseDown");
+				foreach (MonoBehaviour b in tapped.components.OfType<MonoBehaviour>().ToList())
+				{
+					b.send("OnMouseDown");
+				}
+				tapped = null;
 			}
-			tapped = null;
 			foreach (MonoBehaviour b in behaviours().Where(b => b.enabled && b.started))
 			{
 				b.send("Update");
