@@ -126,6 +126,7 @@ public class LevelTests
 		Assert.Equal(goose.goslingSpawn.transform.position, gosling.transform.position);
 		Host.wait(0.6f);
 		Assert.Equal(Color.red, Assert.Single(BombGosling.all, g => g != null).color);
+		Assert.True(red == null);
 		Host.wait(0.6f * 5);
 		Assert.Equal(3, goose.transform.position.x);
 		Host.wait(0.6f);

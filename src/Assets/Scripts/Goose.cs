@@ -102,7 +102,7 @@ public class Goose : Piece {
 
 	/* moves goose forward. If a matchable object lies in front,
 	 * the goose moves towards it and collects it as a gosling;
-	 * collected eggs are destroyed.
+	 * collected eggs and bombs are destroyed.
 	 *
 	 * Once past the right boundry the goose collects whatever lies
 	 * at its spawn and returns there*/
@@ -163,6 +163,7 @@ public class Goose : Piece {
 
 			case PieceType.Bomb:
 				addGosling((Bomb)neighbor);
+				neighbor.destroy ();
 				break;
 
 			default:
